@@ -28,7 +28,9 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
+		private AudioClip _clip;
+		/// <summary>A new clip stops what was playing.</summary>
+		public AudioClip clip { get { return _clip; } set { _clip = value; isPlaying = false; } }
 		public bool isPlaying { get; private set; }
 
 		public void Play() { isPlaying = clip != null; }
