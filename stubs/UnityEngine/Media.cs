@@ -29,7 +29,7 @@ namespace UnityEngine
 		public bool isReadyToPlay { get { return _source.isDone && _source.error == null; } }
 		public AudioClip audioClip { get { return new AudioClip(_source); } }
 
-		public void Play() { isPlaying = isReadyToPlay; }
+		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
 	}
 
