@@ -119,7 +119,8 @@ string Describe(Texture texture)
 void Open(GameObject slot)
 {
 	scene.Click(slot);
-	scene.StepUntil(() => false, 20);
+	scene.StepUntil(() => scene.conteudo.guiTexture.texture != null, 50);
+	Engine.Step(0.1f);
 	AudioSource sound = scene.conteudo.audio;
 	Console.WriteLine("  opened " + slot.name + ": " + Describe(scene.conteudo.guiTexture.texture) + ", sound "
 		+ (sound.isPlaying ? "playing " + sound.clip.name : "off") + ", grid shown: " + scene.gridClose.transform.parent.gameObject.active);

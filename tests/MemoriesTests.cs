@@ -27,7 +27,8 @@ public class MemoriesTests
 	{
 		scene.Click(scene.memos[slot]);
 		Assert.True(scene.inventario.vendoUmaMemo);
-		scene.StepUntil(() => false, 5);
+		Assert.True(scene.StepUntil(() => scene.conteudo.guiTexture.texture != null));
+		Engine.Step(0.1f);
 		return scene;
 	}
 
