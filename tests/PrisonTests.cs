@@ -29,7 +29,8 @@ public class PrisonTests
 
 		Assert.EndsWith("pic.png", scene.grafites[0].renderer.material.mainTexture.name);
 		MovieTexture movie = scene.grafites[1].renderer.material.mainTexture as MovieTexture;
-		Assert.True(movie.isPlaying && movie.loop);
+		Assert.True(scene.StepUntil(() => movie.isPlaying));
+		Assert.True(movie.loop);
 		Assert.False(scene.grafites[2].renderer.enabled);
 		Assert.False((scene.grafites[3].renderer.material.mainTexture as MovieTexture).isPlaying);
 		Assert.False(scene.grafites[4].renderer.enabled);
