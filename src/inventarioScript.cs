@@ -144,7 +144,7 @@ public class inventarioScript : MonoBehaviour
 
                                             // Starts loading the media but returns at once. The
                                             // view switches before any content has arrived.
-                                            StartCoroutine(preencheUmaMemo(miniatura));
+                                            StartCoroutine("preencheUmaMemo", miniatura);
                                             vendoTodasMemo = false;
                                             vendoUmaMemo = true;
                                         }
@@ -173,6 +173,9 @@ public class inventarioScript : MonoBehaviour
                                             // With pData cleared, OnGUI's send and receive buttons
                                             // have nothing to pass until another memory is opened.
                                             pData = null;
+                                            // A download still running for this memory would fill
+                                            // the next one opened, so it is stopped here.
+                                            StopCoroutine("preencheUmaMemo");
 
                                             foreach (Transform lugar in transform)
                                             {
@@ -200,7 +203,7 @@ public class inventarioScript : MonoBehaviour
                                             var movie = item.guiTexture.texture as MovieTexture;
 
                                             //Start the movie again, but rewind it it.
-                                            if (!movie.isPlaying && !item.audio.isPlaying)
+                                            if (movie != null && !movie.isPlaying && !item.audio.isPlaying)
                                             {
                                                 movie.Stop();
                                                 movie.Play();
@@ -211,10 +214,9 @@ public class inventarioScript : MonoBehaviour
                                             }
                                         }
 
-                                        // item.audio.clip must be non-null here. In audio mode
-                                        // preencheUmaMemo assigns it once the download has
-                                        // finished.
-                                        if (_textureMode == "audio" && !item.audio.isPlaying && item.audio.clip.isReadyToPlay)
+                                        // item.audio.clip is null until preencheUmaMemo assigns
+                                        // it, once the download has finished.
+                                        if (_textureMode == "audio" && item.audio.clip != null && !item.audio.isPlaying && item.audio.clip.isReadyToPlay)
                                         {
                                             item.audio.Play();
                                         }

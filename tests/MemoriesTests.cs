@@ -1,3 +1,6 @@
+using System;
+using System.Diagnostics;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -84,6 +87,35 @@ public class MemoriesTests
 		Assert.False(grid.active || scene.inventario.displayAberto || scene.memoria.vendoMemorias);
 		Engine.Step(0.1f);
 		Assert.Contains("Memórias", Engine.buttonLabels);
+	}
+
+	[Fact]
+	public void AClickOnMediaStillLoadingIsIgnoredAndAClosedMemorysLateDownloadLeavesTheNextAlone()
+	{
+		WPPost slowVideo = Memory("icon.png");
+		slowVideo.memoryVideo = _site.Url("slow.ogv");
+		// A named pipe: the video's download lasts until the test closes its end.
+		string pipe = new Uri(slowVideo.memoryVideo).LocalPath;
+		Process.Start("mkfifo", pipe).WaitForExit();
+		FileStream download = new FileStream(pipe, FileMode.Open, FileAccess.ReadWrite);
+		WPPost audio = new WPPost { memoryIcon = _site.Url("icon.png"), memoryAudio = _site.Url("snd.ogg") };
+		Scene scene = Grid(slowVideo, audio, Memory("icon.png"));
+		TextWriter stderr = Console.Error;
+		StringWriter errors = new StringWriter();
+		Console.SetError(errors);
+
+		scene.Click(scene.memos[1]);
+		scene.Click(scene.conteudo);
+		scene.Click(scene.oneClose);
+		scene.Click(scene.memos[0]);
+		scene.Click(scene.conteudo);
+		scene.Click(scene.oneClose);
+		scene.Click(scene.memos[2]);
+		Assert.True(scene.StepUntil(() => scene.conteudo.guiTexture.texture != null && scene.conteudo.guiTexture.texture.name.EndsWith("pic.png")));
+		download.Close();
+		Assert.False(scene.StepUntil(() => scene.conteudo.guiTexture.texture is MovieTexture, 50));
+		Console.SetError(stderr);
+		Assert.Equal("", errors.ToString());
 	}
 
 	[Fact]

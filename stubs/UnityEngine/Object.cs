@@ -88,7 +88,7 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		private class Routine { public IEnumerator body; public WWW wait; public int frame; }
+		private class Routine { public IEnumerator body; public WWW wait; public int frame; public string name; }
 
 		private List<Routine> _routines = new List<Routine>();
 		internal bool started;
@@ -97,7 +97,23 @@ namespace UnityEngine
 		/// WWW holds it until the download is done.</summary>
 		public void StartCoroutine(IEnumerator routine)
 		{
-			Routine r = new Routine { body = routine };
+			StartCoroutine(routine, null);
+		}
+
+		/// <summary>Starts this behaviour's coroutine method of that name; StopCoroutine stops it by the name.</summary>
+		public void StartCoroutine(string methodName, object value)
+		{
+			StartCoroutine((IEnumerator)GetType().GetMethod(methodName).Invoke(this, new[] { value }), methodName);
+		}
+
+		public void StopCoroutine(string methodName)
+		{
+			_routines.RemoveAll(r => r.name == methodName);
+		}
+
+		private void StartCoroutine(IEnumerator routine, string name)
+		{
+			Routine r = new Routine { body = routine, name = name };
 			_routines.Add(r);
 			Advance(r);
 		}
