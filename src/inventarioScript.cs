@@ -45,7 +45,6 @@ public class inventarioScript : MonoBehaviour
 
     public void Update()
     {
-        bool fw = true;
         GameObject thePlayer = (conexao.GetComponent(typeof(ConnectionScript)) as ConnectionScript).thePlayer;
         // Nothing in the panel is handled until the connection has a player and its mode is
         // "alone".
@@ -73,13 +72,13 @@ public class inventarioScript : MonoBehaviour
             {
                 // Cleared on the first line of atualizaMemos, so one request starts exactly one
                 // reload coroutine.
-                if (precisaAtualizar == fw)
+                if (precisaAtualizar)
                 {
                     StartCoroutine(atualizaMemos());
                 }
                 // Polled each frame because preencheUmaMemo sets the mode before its download has
                 // finished. tocaMemo only starts playback once the media reports that it is ready.
-                if (vendoUmaMemo == fw && _textureMode != null)
+                if (vendoUmaMemo && _textureMode != null)
                 {
                     tocaMemo();
                 }
@@ -89,7 +88,7 @@ public class inventarioScript : MonoBehaviour
                     // class.
                     buttomMemo = true;
 
-                    if (vendoTodasMemo == fw)
+                    if (vendoTodasMemo)
                     {
                         foreach (Transform obj in transform)
                         {
@@ -123,7 +122,7 @@ public class inventarioScript : MonoBehaviour
                                             }
                                         }
                                     }
-                                    else if (item.gameObject.name != "botao_fechar" && item.gameObject.active == fw)
+                                    else if (item.gameObject.name != "botao_fechar" && item.gameObject.active)
                                     {
                                         Transform miniatura = item;
 
@@ -153,7 +152,7 @@ public class inventarioScript : MonoBehaviour
                             }
                         }
                     }
-                    else if (vendoUmaMemo == fw)
+                    else if (vendoUmaMemo)
                     {
                         foreach (Transform uma in transform)
                         {
