@@ -99,23 +99,21 @@ public class inventarioScript : MonoBehaviour
                                     if (item.gameObject.name == "botao_fechar")
                                     {
                                         //verifica se a area atingida contem o ponteiro do mouse
-                                        Transform fechar = item;
                                         // HitTest uses screen pixel coordinates, the same space as
                                         // Input.mousePosition.
-                                        if (fechar.guiTexture.HitTest(Input.mousePosition))
+                                        if (item.guiTexture.HitTest(Input.mousePosition))
                                         {
                                             vendoTodasMemo = false;
                                             displayAberto = false;
-                                            GameObject te = (conexao.GetComponent(typeof(ConnectionScript)) as ConnectionScript).thePlayer;
-                                            (te.GetComponent(typeof(GerenciadorMemoria)) as GerenciadorMemoria).vendoMemorias = false;
+                                            (thePlayer.GetComponent(typeof(GerenciadorMemoria)) as GerenciadorMemoria).vendoMemorias = false;
 
                                             foreach (Transform lugar in transform)
                                             {
-                                                foreach (Transform hundred in lugar)
+                                                foreach (Transform filho in lugar)
                                                 {
-                                                    if (hundred.gameObject.name != "botao_fechar")
+                                                    if (filho.gameObject.name != "botao_fechar")
                                                     {
-                                                        hundred.gameObject.active = false;
+                                                        filho.gameObject.active = false;
                                                     }
                                                 }
                                                 lugar.gameObject.active = false;
@@ -124,9 +122,7 @@ public class inventarioScript : MonoBehaviour
                                     }
                                     else if (item.gameObject.name != "botao_fechar" && item.gameObject.active)
                                     {
-                                        Transform miniatura = item;
-
-                                        if (miniatura.guiTexture.HitTest(Input.mousePosition))
+                                        if (item.guiTexture.HitTest(Input.mousePosition))
                                         {
 
                                             foreach (Transform memoDisplay in transform)
@@ -143,7 +139,7 @@ public class inventarioScript : MonoBehaviour
 
                                             // Starts loading the media but returns at once. The
                                             // view switches before any content has arrived.
-                                            StartCoroutine("preencheUmaMemo", miniatura);
+                                            StartCoroutine("preencheUmaMemo", item);
                                             vendoTodasMemo = false;
                                             vendoUmaMemo = true;
                                         }
@@ -163,8 +159,7 @@ public class inventarioScript : MonoBehaviour
                                     if (item.gameObject.name == "botao_fechar")
                                     {
                                         //verifica se a area atingida contem o ponteiro do mouse
-                                        Transform fechar = item;
-                                        if (fechar.guiTexture.HitTest(Input.mousePosition))
+                                        if (item.guiTexture.HitTest(Input.mousePosition))
                                         {
                                             vendoUmaMemo = false;
                                             vendoTodasMemo = true;
@@ -263,8 +258,7 @@ public class inventarioScript : MonoBehaviour
 
                 for (int i = 0; i < _copiaMemos.length; i++)
                 {
-                    WPPost post = null;
-                    post = _copiaMemos[i] as WPPost;
+                    WPPost post = _copiaMemos[i] as WPPost;
 
                     // start a download of the given URL
                     loader = new WWW(post.memoryIcon);
